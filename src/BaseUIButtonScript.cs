@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty base of the panel scripts.
+/// </summary>
+public class BaseUIButtonScript : MonoBehaviour {
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class LocalizedText {
+	public string key;
+	public string english;
+}

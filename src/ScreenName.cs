@@ -1,0 +1,6 @@
+/// <summary>
+/// The screens, in the order of UserInterface.screens.
+/// </summary>
+public enum ScreenName {
+	Titlescreen, Garage, Game
+}
