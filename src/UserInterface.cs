@@ -16,8 +16,7 @@ public class UserInterface : CustomUnitySingleton<UserInterface> {
 	GameObject openPanel;
 
 	public void changeScreen(ScreenName screen, GameObject panel, Action onChanged){
-		foreach(GameObject obj in screens)
-			obj.SetActive(false);
+		Utils.SetActive(screens, false);
 		screens[(int)screen].SetActive(true);
 		if(panel != null)
 			goToPanel(panel);
