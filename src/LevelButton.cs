@@ -41,9 +41,9 @@ public class LevelButton : MonoBehaviour {
     void Update() {
         if (GlobalAdManager.Instance.hasVideo("video")) {
             if (localIndex > 0) {
-                // Offers an advert unlock only when the previous level is active and the next one
+                // Offers an advert unlock only when the previous level is active and this one
                 // is not.
-                unlockButton.SetActive(GlobalAdManager.Instance.hasVideo("video") && DataManager.Instance.isLevelActive(DataManager.Instance.currentPack,localIndex-1) && !DataManager.Instance.isLevelActive(DataManager.Instance.currentPack, localIndex+1));
+                unlockButton.SetActive(GlobalAdManager.Instance.hasVideo("video") && DataManager.Instance.isLevelActive(DataManager.Instance.currentPack,localIndex-1) && !DataManager.Instance.isLevelActive(DataManager.Instance.currentPack, localIndex));
             } else if (localIndex == 0 && DataManager.Instance.currentPack > 0) {
                 unlockButton.SetActive(GlobalAdManager.Instance.hasVideo("video"));
             }

@@ -61,6 +61,7 @@ public class GameTests {
 		Assert.Contains("Unlock: Watch a video to unlock", Do("wait 0"));
 		Assert.Contains("[Pack]", Do("click Level#2"));
 		Assert.True(DataManager.Instance.isLevelActive(0, 1));
+		Assert.Equal(1, Count(Do("click Pack", "wait 0"), "Unlock: Watch"));
 	}
 
 	[Fact]
