@@ -48,7 +48,7 @@ public class GameHud :  CustomUnitySingleton<GameHud>{
 
 		UserInterface.Instance.setBasePanel(hudPanel);
 		gameContainer.SetActive(true);
-        PersistentLocalSingleton<AnalyticsManager>.Instance.levelEvent("LevelStart");
+        AnalyticsManager.Instance.levelEvent("LevelStart");
 
 		hasGameContinued = false;
         health = DataManager.Instance.maxHealth;
@@ -112,7 +112,7 @@ public class GameHud :  CustomUnitySingleton<GameHud>{
 
 		// The race waits in Init until the player first presses throttle or reverse.
 		if(currentState == ParkingState.Init){
-			if( CustomUnitySingleton<GameController>.Instance.throttle > 0 ||  CustomUnitySingleton<GameController>.Instance.reverse > 0){
+			if( GameController.Instance.throttle > 0 ||  GameController.Instance.reverse > 0){
 				currentState = ParkingState.Game;
 			}
 		} 
@@ -178,17 +178,17 @@ public class GameHud :  CustomUnitySingleton<GameHud>{
     /// </summary>
     public void clickContinueFor1() {
         if (DataManager.Instance.persistentObject.diamonds > 0) {
-            PersistentLocalSingleton<AnalyticsManager>.Instance.levelEvent("LevelContinueWithCurrency");
+            AnalyticsManager.Instance.levelEvent("LevelContinueWithCurrency");
             DataManager.Instance.persistentObject.diamonds--;
             continueLevelFromFail();
         } else {
-            PersistentLocalSingleton<AnalyticsManager>.Instance.levelEvent("LevelContinueWithCurrency_NoFunds");
+            AnalyticsManager.Instance.levelEvent("LevelContinueWithCurrency_NoFunds");
             UserInterface.Instance.goToPanel(UserInterface.Instance.storePanel);
         }
     }
     public void clickContinueForFree() {
         GlobalAdManager.Instance.showVideoAds(() => {
-            PersistentLocalSingleton<AnalyticsManager>.Instance.levelEvent("LevelContinueWithAds");
+            AnalyticsManager.Instance.levelEvent("LevelContinueWithAds");
             continueLevelFromFail();
         }, "video");
     }
@@ -219,7 +219,7 @@ public class GameHud :  CustomUnitySingleton<GameHud>{
     /// </summary>
     public void winGame() {
         currentState = ParkingState.End;
-        PersistentLocalSingleton<AnalyticsManager>.Instance.levelEvent("LevelWin", finalStars);
+        AnalyticsManager.Instance.levelEvent("LevelWin", finalStars);
         DataManager.Instance.levelComplete(finalStars);
        
         UserInterface.Instance.setNewBasePanel(null, ()=> {
@@ -268,7 +268,7 @@ public class GameHud :  CustomUnitySingleton<GameHud>{
         GlobalAdManager.Instance.showVideoAds(() => {
             print("Fail ads continue end!!!");
             DataManager.Instance.levelComplete(1);
-            PersistentLocalSingleton<AnalyticsManager>.Instance.levelEvent("LevelContinueFromLose", finalStars);
+            AnalyticsManager.Instance.levelEvent("LevelContinueFromLose", finalStars);
 
             UserInterface.Instance.changeScreen(ScreenName.Garage, null, null);
         }, "video");

@@ -47,7 +47,7 @@ public class Garage : CustomUnitySingleton<Garage> {
 	}
 
 	int carPrice{
-		get{ return CustomUnitySingletonPersistent<LocalDataManager>.Instance.localData.localItemsSettings.carSkinsPrices[carIndex].priceDiamonds;}
+		get{ return LocalDataManager.Instance.localData.localItemsSettings.carSkinsPrices[carIndex].priceDiamonds;}
 	}
 	
 
@@ -124,7 +124,7 @@ public class Garage : CustomUnitySingleton<Garage> {
 		// nothing changes.
 		if(DataManager.Instance.persistentObject.diamonds >= carPrice){
 			DataManager.Instance.persistentObject.diamonds -= carPrice;
-			PersistentLocalSingleton<AnalyticsManager>.Instance.SendEventHit("BuyNewSkin", new System.Collections.Generic.Dictionary<string, object>{{"Index", "_" + carIndex},{"Value", carPrice}});
+			AnalyticsManager.Instance.SendEventHit("BuyNewSkin", new System.Collections.Generic.Dictionary<string, object>{{"Index", "_" + carIndex},{"Value", carPrice}});
 			DataManager.Instance.persistentObject.boughtCars[carIndex] = true;
 			mUpdate();
 		} else {
