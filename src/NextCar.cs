@@ -18,10 +18,10 @@ public class NextCar : MonoBehaviour {
     void Start() {
         i = 0;
         while (i <= cars.Length - 1) {
-            cars[i].gameObject.SetActive(false);
+            cars[i].SetActive(false);
             i++;
         }
-        cars[0].gameObject.SetActive(true);
+        cars[0].SetActive(true);
         i = 0;
     }
 
@@ -29,14 +29,14 @@ public class NextCar : MonoBehaviour {
     }
 
     void SelectNext() {
-        cars[i].gameObject.SetActive(false);
+        cars[i].SetActive(false);
         // Wraps from the last car back to the first.
         if (i == cars.Length - 1) {
             i = 0;
         } else {
             i++;
         }
-        cars[i].gameObject.SetActive(true);
+        cars[i].SetActive(true);
     }
 
     public void clickStart() {
