@@ -8,11 +8,10 @@ public static class UtilParking{
         
         // Reading Renderer.material gives this renderer its own material instance, so other
         // objects sharing the material keep their alpha.
-        Material myMaterail = gameObj.GetComponent<Renderer>().material;
-        Color oldColor = myMaterail.color;
+        Material material = gameObj.GetComponent<Renderer>().material;
+        Color oldColor = material.color;
         
-        Color newColor = new Color(oldColor.r, oldColor.g, oldColor.b, alphaValue);
-        myMaterail.color = newColor;
+        material.color = new Color(oldColor.r, oldColor.g, oldColor.b, alphaValue);
     }
     
     /// <summary>
