@@ -5,7 +5,7 @@ using UnityEngine;
 /// is pack * 9 + level.
 /// </summary>
 public class DataManager : CustomUnitySingletonPersistent<DataManager> {
-	const int PACK_SIZE = 9;
+	public const int PACK_SIZE = 9;
 	const string SAVE_KEY = "save";
 
 	public int maxHealth = 3;

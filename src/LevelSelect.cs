@@ -35,7 +35,7 @@ public class LevelSelect : MonoBehaviour {
                 packsObject.SetActive(false);
                 Utils.playTween(levelsObject, true);
 
-                levelsTable.number = 9;
+                levelsTable.number = DataManager.PACK_SIZE;
                 levelsTable.refresh();
                 for (int i = 0; i < levelsTable.elementsList.Count; i++) {
                     levelsTable.elementsList[i].GetComponent<LevelButton>().setButton(i, DataManager.Instance.isLevelActive(index,i), DataManager.Instance.persistentObject.starsLevels[DataManager.Instance.getLevelNormal(i)], clickLevel);
